@@ -1,0 +1,140 @@
+using UnityEngine;
+
+/// <summary>
+/// Touch button for the menu. btnType picks the action: 1 loads scene 2, 2 toggles sound, 3 toggles
+/// music, and 4 and 5 open store pages. The sound and music toggles act only when lvlNumber is 0.
+/// </summary>
+public class Menubtn : MonoBehaviour {
+
+	public int lvlNumber;
+	public int btnType;
+	
+	private bool detected;
+	private Vector2 touchPos;
+	private SpriteRenderer spriteChange;
+	Sprite defaultSprite;
+	public Sprite changeSprite = null;
+	bool soundOn = true;
+	bool MusicOn = true;
+	// Use this for initialization
+	void Awake () 
+	{
+		spriteChange = GetComponent<SpriteRenderer>();
+
+	}
+
+	void Start()
+    {
+
+		// Cached in Start, after Awake has fetched the renderer, so a toggle can switch back to
+		// the sprite set in the scene.
+		defaultSprite=spriteChange.sprite;
+	}
+
+	// Update is called once per frame
+	void Update ()
+	{	
+		if (Input.touchCount == 1)
+		{
+			// The touch is converted to world space so the 2D collider test below uses the
+			// collider's units.
+			touchPos = new Vector2(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position).x, Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position).y);
+					
+			if(Input.GetTouch(0).phase == TouchPhase.Began)
+			{	
+			    // detected stays true until the touch ends or is cancelled, so one touch fires the
+			    // action only once.
+			    if (collider2D == Physics2D.OverlapPoint(touchPos) && !detected)
+				{					
+					if(btnType == 1)
+                    {
+						if(AppController.isMusic)
+							AppController.ClickSound();
+						
+					  Application.LoadLevel(2);
+                    }
+					else if(btnType == 2)
+					{
+						if(lvlNumber == 0)
+						{
+							// soundOn and MusicOn belong to this instance and start true, so the
+							// first press always takes the "off" branch.
+							if(soundOn == true)
+								{
+									MainMenuSound.StopSound();
+
+											// Click feedback here depends on
+											// AppController.isMusic, the flag the music button
+											// toggles.
+											if(AppController.isMusic)
+												AppController.ClickSound();
+										spriteChange.sprite = changeSprite;
+										soundOn = false;
+										AppController.isSound=false;
+								}
+							else
+							{
+								if(AppController.isMusic)
+									audio.Play();
+								spriteChange.sprite = defaultSprite;
+								soundOn = true;
+								MainMenuSound.PlaySound();
+								AppController.isSound=true;
+							}
+						}
+					}
+					else if(btnType == 3)
+					{
+						if(lvlNumber == 0)
+						{
+							if(MusicOn == true)
+							{
+								if(AppController.isMusic)
+									AppController.ClickSound();
+								spriteChange.sprite = changeSprite;
+								MusicOn = false;
+								AppController.isMusic=false;
+								
+								
+							
+							}
+							else
+							{
+								if(AppController.isMusic)
+									AppController.ClickSound();
+								spriteChange.sprite = defaultSprite;
+								MusicOn = true;
+								AppController.isMusic=true;
+							}
+						}
+					}
+					else if(btnType == 4)
+					{
+						if(AppController.isMusic)
+							AppController.ClickSound();
+						string URL = "market://details?id=com.PrileTro.FruitSaladMaker";
+						Application.OpenURL(URL);
+
+					}
+					else if(btnType == 5)
+					{
+						if(AppController.isMusic)
+							AppController.ClickSound();
+						string URL = "market://details?id=com.PrileTro";
+						Application.OpenURL(URL);
+					}				
+					
+					detected = true;					
+				}				
+			}
+			if(Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
+			{
+				if(detected)
+				{
+					detected = false;
+				}
+			}		
+		}							
+	}
+	
+}
