@@ -86,7 +86,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer }
+	public enum RuntimePlatform { Android }
 
 	public static class Application
 	{
