@@ -75,15 +75,17 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	/// <summary>Holds what the host set for this frame: the touches, or a mouse button press.</summary>
+	/// <summary>Holds what the host set for this frame: the touches, or a mouse button press. As on a
+	/// device, a first touch that begins is also a press of mouse button 0 at its position.</summary>
 	public static class Input
 	{
 		public static Touch[] touches = new Touch[0];
 		public static bool mouseDown;
-		public static Vector3 mousePosition;
+		static Vector3 mouse;
+		public static Vector3 mousePosition { get => touchCount > 0 ? touches[0].position : mouse; set => mouse = value; }
 		public static int touchCount => touches.Length;
 		public static Touch GetTouch(int index) => touches[index];
-		public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
+		public static bool GetMouseButtonDown(int button) => button == 0 && (mouseDown || touchCount > 0 && touches[0].phase == TouchPhase.Began);
 	}
 
 	public enum RuntimePlatform { Android }
@@ -233,7 +235,8 @@ namespace UnityEngine
 	{
 		Material m;
 		public Material material => m ??= new Material { owner = gameObject.name };
-		public Bounds bounds => new Bounds(transform.position, (this as SpriteRenderer)?.sprite?.size ?? default(Vector2));
+		/// <summary>Empty, at the origin, while the object is hidden.</summary>
+		public Bounds bounds => gameObject.active ? new Bounds(transform.position, (this as SpriteRenderer)?.sprite?.size ?? default(Vector2)) : default(Bounds);
 	}
 
 	public class SpriteRenderer : Renderer

@@ -75,9 +75,12 @@ public class JobTests : GameTest
 		var tapped = Play("tap 480,890");
 		Assert.Contains("ToppingList shown", tapped);
 		Assert.Contains("FruitList hidden", tapped);
+		Assert.Single(tapped, line => line.StartsWith("Index Number Recieved"));
 		var clicked = Play("click 200,890");
 		Assert.Contains("FruitList shown", clicked);
 		Assert.Contains("ToppingList hidden", clicked);
+		AppController.isDialogue = true;
+		Assert.DoesNotContain("ToppingList shown", Play("click 480,890"));
 	}
 
 	[Fact]
@@ -126,7 +129,9 @@ public class JobTests : GameTest
 		Open(5);
 		Assert.Contains("SaucePouring shown", Play("drag Sauce Bowl"));
 		Assert.Contains("WhiskHand shown", Play("event SaucePouring AnimationEnd"));
-		Assert.Contains("Mixing animation speed 1", Play("drag Whisk Bowl"));
+		var whisked = Play("drag Whisk Bowl");
+		Assert.Contains("Mixing animation speed 1", whisked);
+		Assert.DoesNotContain("Mixing animation speed 0", whisked);
 		var end = Play("event Mixing BeaterAnimEnd");
 		Assert.Contains("NextHand shown", end);
 		Assert.Contains("Whisk hidden", end);

@@ -36,6 +36,21 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
+	public void Lists_send_no_click_for_an_empty_slot_of_their_last_row()
+	{
+		Menu();
+		Play("tap Play");
+		var fruits = Script<FruitsScroller>("FruitList");
+		var categories = Script<ItemButtonScroller>("CategoryList");
+		fruits.parallelItems = 2;
+		categories.parallelItems = 3;
+		Play("wait 0.1");
+		fruits.scrollBarPosition = new Vector2(260, 0);
+		categories.scrollBarPosition = new Vector2(0, 290);
+		Assert.DoesNotContain(Play("wait 0.1", "tap 600,55", "tap 200,880", "click 200,880"), line => line.StartsWith("Player selected") || line.StartsWith("Index Number"));
+	}
+
+	[Fact]
 	public void Fruit_picks_count_even_when_repeated_and_Next_shows_once_per_five()
 	{
 		Menu();

@@ -14,6 +14,8 @@ public class EggBeater : MonoBehaviour {
 		public GameObject DestinationHand;
 		public GameObject Destination;
 		Vector3 initialPosition;
+		// Destination's bounds, taken at Start: once hidden on first contact, it has none.
+		Bounds destinationBounds;
 		// Use this for initialization
 		void Start () {
 				anim = AnimObject.GetComponent<Animator>();
@@ -21,6 +23,7 @@ public class EggBeater : MonoBehaviour {
 				// animation on and off.
 				anim.speed = 0;
 				initialPosition = transform.position;
+				destinationBounds = Destination.renderer.bounds;
 		}
 	
 		// Update is called once per frame
@@ -45,7 +48,7 @@ public class EggBeater : MonoBehaviour {
 			
 								// Tested on every frame of the drag. While there is no overlap,
 								// speed 0 freezes the animation on its current frame.
-								if (renderer.bounds.Intersects(Destination.renderer.bounds)) {
+								if (renderer.bounds.Intersects(destinationBounds)) {
 										AnimObject.SetActive(true);
 										anim.speed = 1;
 										DestinationHand.SetActive(false);

@@ -95,7 +95,7 @@ public class FruitsScroller : MonoBehaviour
 				else
 					scrollBarPosition.x -= v * Time.deltaTime;	
 				
-				if (t >= inertiaDuration)
+				if (t >= 1.0f)
 				    scrollVelocity = 0.0f;			
 			}						
 			return;
@@ -399,11 +399,12 @@ public class FruitsScroller : MonoBehaviour
 		  //(Button Size + MArgin) in Horizonatl
 		itemParallelIndex = Mathf.FloorToInt(horizVal / (itemSize.x + AppController.getMWidth(buttonMargin.x)));
 		                               
-		// Clamped to the grid, so the result is at most itemsIn_axis.x * itemsIn_axis.y - 1.
+		// Clamped to the grid; an empty slot past the last item gives -1.
 		itemIndex = Mathf.Min(itemIndex, (int)itemsIn_axis.y-1);
 		itemParallelIndex = Mathf.Min(itemParallelIndex, (int)itemsIn_axis.x-1);
 		
-		return (itemIndex*(int)itemsIn_axis.x)+itemParallelIndex;
+		itemIndex = (itemIndex*(int)itemsIn_axis.x)+itemParallelIndex;
+		return itemIndex < totalItems ? itemIndex : -1;
 		
 	}
 	

@@ -60,8 +60,9 @@ void Start()
 	// Update is called once per frame
 	void Update () {
 		// A mouse press selects at once, with no drag check. The click sound plays for any press,
-		// inside the list or not.
-		if (Input.GetMouseButtonDown(0))
+		// inside the list or not. A touch also arrives as a press, so presses count only with no
+		// touch, and not while a dialogue is up.
+		if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && AppController.isDialogue==false)
         {
             bool insideList = IsTouchInsideList(Input.mousePosition);
 			print("" 	+" IS TOUCH INCIDE ---- "+insideList);
@@ -70,7 +71,8 @@ void Start()
             {
                 this.selectedItemIndex = this.TouchToRowIndex(Input.mousePosition);
 				 print("" 	+" SELECTED INDEX ---- "+selectedItemIndex);
-				onItemClicked (selectedItemIndex);
+				if (selectedItemIndex > -1)
+					onItemClicked (selectedItemIndex);
 
             }
 				if(AppController.isMusic)
@@ -108,7 +110,7 @@ void Start()
                     scrollBarPosition.x -= currentVelocity * Time.deltaTime;
                 }
 
-                if (t >= inertiaDuration)
+                if (t >= 1.0f)
                 {
                     scrollVelocity = 0.0f;
                 }
@@ -418,8 +420,10 @@ void Start()
         Row = Mathf.Min(Row, (int)(itemsIn_axis.y - 1));
         col = Mathf.Min(col, (int)(itemsIn_axis.x - 1));
 
-        // Row-major index. For example, row 2, column 1 with 3 columns gives 7.
-        return (Row * (int)itemsIn_axis.x + col);
+        // Row-major index. For example, row 2, column 1 with 3 columns gives 7. An empty cell of
+        // the last row gives -1.
+        int index = Row * (int)itemsIn_axis.x + col;
+        return index < totalItems ? index : -1;
 
     }
 		

@@ -29,6 +29,11 @@ public class Menubtn : MonoBehaviour {
 		// Cached in Start, after Awake has fetched the renderer, so a toggle can switch back to
 		// the sprite set in the scene.
 		defaultSprite=spriteChange.sprite;
+		// The toggles start from the shared settings, which outlive the menu.
+		soundOn = AppController.isSound;
+		MusicOn = AppController.isMusic;
+		if((btnType == 2 && !soundOn) || (btnType == 3 && !MusicOn))
+			spriteChange.sprite = changeSprite;
 	}
 
 	// Update is called once per frame
@@ -57,8 +62,8 @@ public class Menubtn : MonoBehaviour {
 					{
 						if(lvlNumber == 0)
 						{
-							// soundOn and MusicOn belong to this instance and start true, so the
-							// first press always takes the "off" branch.
+							// soundOn and MusicOn start from AppController in Start, so a press
+							// always switches the setting the menu was opened with.
 							if(soundOn == true)
 								{
 									MainMenuSound.StopSound();
