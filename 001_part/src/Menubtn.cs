@@ -62,8 +62,8 @@ public class Menubtn : MonoBehaviour {
 					{
 						if(lvlNumber == 0)
 						{
-							// soundOn and MusicOn start from AppController in Start, so a press
-							// always switches the setting the menu was opened with.
+							// soundOn and MusicOn are read from AppController in Start and switched
+							// with it, so a press always switches the setting as it stands.
 							if(soundOn == true)
 								{
 									MainMenuSound.StopSound();
