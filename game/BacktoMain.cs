@@ -28,7 +28,7 @@ public class BacktoMain : MonoBehaviour {
 		}
 		if (Input.touchCount == 1) {
 			Vector3 locWithZPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
-			Vector3 pos = new Vector2(locWithZPos.x, locWithZPos.y);
+			Vector2 pos = new Vector2(locWithZPos.x, locWithZPos.y);
 			if(Input.GetTouch(0).phase == TouchPhase.Began && detected == false)
 			{
 			if (collider2D == Physics2D.OverlapPoint(pos) && !AppController.isEat)

@@ -59,8 +59,8 @@ public class FruitsScroller : MonoBehaviour
 		
 		// Every item takes the size of the first style's background texture, scaled by
 		// itemSizeFactor.
-		itemSize.x = AppController.getMWidth((float)optionsSkin.customStyles[0].normal.background.width);
-		itemSize.y = AppController.getMHeight((float)optionsSkin.customStyles[0].normal.background.height);
+		itemSize.x = AppController.getMWidth(optionsSkin.customStyles[0].normal.background.width);
+		itemSize.y = AppController.getMHeight(optionsSkin.customStyles[0].normal.background.height);
 		
 		itemSize.x = itemSize.x * itemSizeFactor;
 		itemSize.y = itemSize.y * itemSizeFactor;
@@ -258,7 +258,7 @@ public class FruitsScroller : MonoBehaviour
 			{	
 				// For example, direction 2 with a touch deltaTime of 0.02 s gives a fling of 1500
 				// per second, which then decays in Update.
-				scrollVelocity = (float)direction*15/touch.deltaTime;
+				scrollVelocity = direction*15/touch.deltaTime;
 				
 				
 				timeTouchPhaseEnded = Time.time;
@@ -295,7 +295,6 @@ public class FruitsScroller : MonoBehaviour
 			
 			int rows = 0;
 			int currentParallelIndex = 0;
-			int currentRow = 0;
 			
 			// Rows round up, so 11 items with 3 per row gives 4 rows.
 			if(totalItems % parallelItems == 0)
@@ -339,15 +338,12 @@ public class FruitsScroller : MonoBehaviour
 					// touch code, not from the button's return value.
 					if(rBtn.xMax >= scrollBarPosition.x && rBtn.xMin <= scrollBarPosition.x + rSubWindow.width)
 					{
-						bool clicked = false;						
-						
-						clicked =GUI.Button(rBtn, string.Empty,optionsSkin.customStyles[i]);
+						GUI.Button(rBtn, string.Empty,optionsSkin.customStyles[i]);
 						
 					}					
 				// For example, with 3 items per line, items 0 to 2 share the first line and item 3
 				// starts the next.
 				currentParallelIndex = (int)(i % itemsIn_axis.x);
-				currentRow = (int)(i / itemsIn_axis.x);
 				
 				if(currentParallelIndex < itemsIn_axis.x-1)
 				{

@@ -65,12 +65,12 @@ void Start()
 		if (Input.GetMouseButtonDown(0) && Input.touchCount == 0 && AppController.isDialogue==false)
         {
             bool insideList = IsTouchInsideList(Input.mousePosition);
-			print("" 	+" IS TOUCH INCIDE ---- "+insideList);
+			print(" IS TOUCH INCIDE ---- "+insideList);
 
             if (insideList)
             {
                 this.selectedItemIndex = this.TouchToRowIndex(Input.mousePosition);
-				 print("" 	+" SELECTED INDEX ---- "+selectedItemIndex);
+				 print(" SELECTED INDEX ---- "+selectedItemIndex);
 				if (selectedItemIndex > -1)
 					onItemClicked (selectedItemIndex);
 
@@ -282,7 +282,7 @@ void Start()
 
         // windowRect and listVisibleInWindowSize are rebuilt only here. IsTouchInsideList in
         // Update reads the values from the last GUI pass, and they are zero before the first one.
-        Rect winRect = GUI.Window(scrollerId, windowRect, DoWindow, string.Empty, rowSelectedStyle);
+        GUI.Window(scrollerId, windowRect, DoWindow, string.Empty, rowSelectedStyle);
 	}
     }
 
@@ -303,7 +303,6 @@ void Start()
 
         int itemsRow = 0;
         int cX = 0;
-        int cY = 0;
 
         // Ceiling division. For example, 7 items with 3 parallel gives 3 rows.
         if ((totalItems % this.parallelItems) == 0)
@@ -355,13 +354,11 @@ void Start()
         if (rBtn.xMax >= this.scrollBarPosition.x &&
                     rBtn.xMin <= this.scrollBarPosition.x + scrollViewRect.width )
                 {
-                    bool bSel = false;
-                        bSel = GUI.Button(rBtn, string.Empty, optionsSkin.customStyles[index]);
+                    GUI.Button(rBtn, string.Empty, optionsSkin.customStyles[index]);
             }
             // The column is taken from the item just drawn. After the last column the cursor wraps
             // to the margin on the next row.
             cX = (int)(index % this.itemsIn_axis.x);
-            cY = (int)(index / this.itemsIn_axis.x);
 
 			if (cX < (itemsIn_axis.x - 1))
 			{

@@ -117,16 +117,14 @@ public class Menubtn : MonoBehaviour {
 					{
 						if(AppController.isMusic)
 							AppController.ClickSound();
-						string URL = "market://details?id=com.PrileTro.FruitSaladMaker";
-						Application.OpenURL(URL);
+						Application.OpenURL("market://details?id=com.PrileTro.FruitSaladMaker");
 
 					}
 					else if(btnType == 5)
 					{
 						if(AppController.isMusic)
 							AppController.ClickSound();
-						string URL = "market://details?id=com.PrileTro";
-						Application.OpenURL(URL);
+						Application.OpenURL("market://details?id=com.PrileTro");
 					}				
 					
 					detected = true;					
