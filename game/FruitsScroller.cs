@@ -414,12 +414,12 @@ public class FruitsScroller : MonoBehaviour
 		else
 			v2TouchPosition = new Vector2(touchPos.x, Screen.height - touchPos.y);
 		
-		Rect rDummy = new Rect(AppController.getMWidth(listPadding.x) + windowRect.x,
+		Rect rVisibleList = new Rect(AppController.getMWidth(listPadding.x) + windowRect.x,
 		                       AppController.getMHeight(listPadding.y) + windowRect.y, 
 		                       listVisibleInWindowSize.x ,
 		                       listVisibleInWindowSize.y);
 				
-		return rDummy.Contains(v2TouchPosition);
+		return rVisibleList.Contains(v2TouchPosition);
 	}
 	
 	

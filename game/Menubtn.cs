@@ -11,7 +11,7 @@ public class Menubtn : MonoBehaviour {
 	
 	private bool detected;
 	private Vector2 touchPos;
-	private SpriteRenderer spriteChange;
+	private SpriteRenderer spriteRenderer;
 	Sprite defaultSprite;
 	public Sprite changeSprite = null;
 	bool soundOn = true;
@@ -19,7 +19,7 @@ public class Menubtn : MonoBehaviour {
 	// Use this for initialization
 	void Awake () 
 	{
-		spriteChange = GetComponent<SpriteRenderer>();
+		spriteRenderer = GetComponent<SpriteRenderer>();
 
 	}
 
@@ -28,12 +28,12 @@ public class Menubtn : MonoBehaviour {
 
 		// Cached in Start, after Awake has fetched the renderer, so a toggle can switch back to
 		// the sprite set in the scene.
-		defaultSprite=spriteChange.sprite;
+		defaultSprite=spriteRenderer.sprite;
 		// The toggles start from the shared settings, which outlive the menu.
 		soundOn = AppController.isSound;
 		MusicOn = AppController.isMusic;
 		if((btnType == 2 && !soundOn) || (btnType == 3 && !MusicOn))
-			spriteChange.sprite = changeSprite;
+			spriteRenderer.sprite = changeSprite;
 	}
 
 	// Update is called once per frame
@@ -73,7 +73,7 @@ public class Menubtn : MonoBehaviour {
 											// toggles.
 											if(AppController.isMusic)
 												AppController.ClickSound();
-										spriteChange.sprite = changeSprite;
+										spriteRenderer.sprite = changeSprite;
 										soundOn = false;
 										AppController.isSound=false;
 								}
@@ -81,7 +81,7 @@ public class Menubtn : MonoBehaviour {
 							{
 								if(AppController.isMusic)
 									audio.Play();
-								spriteChange.sprite = defaultSprite;
+								spriteRenderer.sprite = defaultSprite;
 								soundOn = true;
 								MainMenuSound.PlaySound();
 								AppController.isSound=true;
@@ -96,7 +96,7 @@ public class Menubtn : MonoBehaviour {
 							{
 								if(AppController.isMusic)
 									AppController.ClickSound();
-								spriteChange.sprite = changeSprite;
+								spriteRenderer.sprite = changeSprite;
 								MusicOn = false;
 								AppController.isMusic=false;
 								
@@ -107,7 +107,7 @@ public class Menubtn : MonoBehaviour {
 							{
 								if(AppController.isMusic)
 									AppController.ClickSound();
-								spriteChange.sprite = defaultSprite;
+								spriteRenderer.sprite = defaultSprite;
 								MusicOn = true;
 								AppController.isMusic=true;
 							}
